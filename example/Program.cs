@@ -22,9 +22,12 @@ new Thread(() =>
 }) { IsBackground = true }.Start();
 
 Game.Load();
-while (!ended || !typed.IsEmpty)
+List<KeyCode> keysDown = new List<KeyCode>();
+bool inputEnded;
+do
 {
-    List<KeyCode> keysDown = new List<KeyCode>();
+    inputEnded = ended;
+    keysDown.Clear();
     while (typed.TryDequeue(out char key))
     {
         keysDown.Add((KeyCode)char.ToLower(key));
@@ -33,6 +36,7 @@ while (!ended || !typed.IsEmpty)
     Console.Write("\r" + Game.Screen() + "\x1b[K");
     Thread.Sleep(33);
 }
+while (!inputEnded || keysDown.Count > 0);
 Console.WriteLine();
 
 public static class Game
