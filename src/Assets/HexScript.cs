@@ -104,7 +104,7 @@ public class HexScript : MonoBehaviour
     {
         updateSprite();
 
-        hexActivator = GameObject.Find("Hex Activator").GetComponent(type: typeof(HexActivator)) as HexActivator;
+        hexActivator = GameObject.Find("Hex Activator").GetComponent(typeof(HexActivator)) as HexActivator;
 
         scoreConter = GameObject.Find("Score Conter").GetComponent(typeof(ScoreConter)) as ScoreConter;
     }
